@@ -77,6 +77,7 @@ public class ElevatorMovement : MonoBehaviour {
             // Arriving needs exact float equality of y, which the snap above provides.
             if (!ignoreButtons)
                 atLocation = true;
+            ignoreButtons = false;
 
         }
 

@@ -19,13 +19,28 @@ public abstract class HostTest : IDisposable
     {
         Application.Reset();
         for (int pad = 0; pad < 4; pad++)
-            GamePad.SetState((PlayerIndex)pad, new GamePadState());
+            Hold((PlayerIndex)pad, new GamePadState());
         Console.SetOut(printed);
     }
 
     protected string[] Printed
     {
         get { return printed.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries); }
+    }
+
+    /// <summary>Lays out the example's level at index, with pads 1 and 2 plugged in and nothing held.</summary>
+    protected static void Lay(int level)
+    {
+        Levels.AddAll();
+        Hold(PlayerIndex.One, new GamePadState(true));
+        Hold(PlayerIndex.Two, new GamePadState(true));
+        Application.LoadLevel(level);
+        Frames(1);
+    }
+
+    protected static void Hold(PlayerIndex pad, GamePadState state)
+    {
+        GamePad.SetState(pad, state);
     }
 
     protected static void Frames(int count)
