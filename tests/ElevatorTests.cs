@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using XInputDotNetPure;
 using Xunit;
@@ -42,5 +43,24 @@ public class ElevatorTests : HostTest
         Frames(10);
         Assert.Empty(elevator.elevatorQueue);
         Assert.Equal(2, elevator.currentFloor);
+    }
+
+    [Fact]
+    public void TheArchivedElevatorServesOneRequestEveryThreeSeconds()
+    {
+        var car = new GameObject("Elevator");
+        car.AddComponent<Rigidbody2D>();
+        var elevator = car.AddComponent<ElevatorMovement_archived>();
+        elevator.floorArray = new[] { 6f, 3f, 0f }.Select(y => new GameObject("floor") { transform = { position = new Vector3(0, y, 0) } }.transform).ToArray();
+        elevator.currentFloor = 2;
+        elevator.pressButton(0, ElevatorMovement_archived.directionEnum.up);
+        elevator.pressButton(1, ElevatorMovement_archived.directionEnum.up);
+
+        Frames(180);
+        Assert.Equal(1, elevator.currentFloor);
+        Assert.Equal(3f, car.transform.position.y);
+        Frames(1);
+        Assert.Equal(0, elevator.currentFloor);
+        Assert.Empty(elevator.elevatorQueue);
     }
 }

@@ -49,6 +49,11 @@ public abstract class HostTest : IDisposable
             Application.Frame();
     }
 
+    protected static void AssertNear(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 0.001f, "expected " + expected + ", got " + actual);
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);
