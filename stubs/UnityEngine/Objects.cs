@@ -79,8 +79,6 @@ namespace UnityEngine
                     }
                 }
         }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
