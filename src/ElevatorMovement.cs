@@ -40,8 +40,6 @@ public class ElevatorMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // If the gap is exactly elevatorSpeed, neither branch moves the car, so it can stall one
-        // step short of the floor.
         float absoluteDistance = Mathf.Abs(transform.position.y - floorArray[currentFloor].position.y);
         atLocation = false;
 
@@ -52,9 +50,9 @@ public class ElevatorMovement : MonoBehaviour {
                 // Moves elevatorSpeed units per frame, so speed depends on frame rate.
                 rigidbody2D.transform.Translate(new Vector2(0, elevatorSpeed));
             }
-            else if (absoluteDistance < elevatorSpeed)
+            else if (absoluteDistance <= elevatorSpeed)
             {
-                // Snaps to the floor when closer than one step, so the next frame reaches the
+                // Snaps to the floor when within one step, so the next frame reaches the
                 // exact-equality branch.
                 rigidbody2D.transform.position = new Vector2(rigidbody2D.position.x, floorArray[currentFloor].position.y);
             }
@@ -66,7 +64,7 @@ public class ElevatorMovement : MonoBehaviour {
             {
                 rigidbody2D.transform.Translate(new Vector3(0, -elevatorSpeed, 0));
             }
-            else if (absoluteDistance < elevatorSpeed)
+            else if (absoluteDistance <= elevatorSpeed)
             {
                 rigidbody2D.transform.position = new Vector2(rigidbody2D.position.x, floorArray[currentFloor].position.y);
             }

@@ -61,7 +61,6 @@ public class ElevatorMovement_archived : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // When the gap is exactly elevatorSpeed, neither branch below moves the car.
         float absoluteDistance = Mathf.Abs(transform.position.y - floorArray[currentFloor].position.y);
 
         if (transform.position.y < floorArray[currentFloor].position.y)
@@ -71,9 +70,9 @@ public class ElevatorMovement_archived : MonoBehaviour {
                 // Fixed step each frame, so travel speed follows frame rate.
                 rigidbody2D.transform.Translate(new Vector2(0, elevatorSpeed));
             }
-            else if (absoluteDistance < elevatorSpeed)
+            else if (absoluteDistance <= elevatorSpeed)
             {
-                // Closer than one step, it snaps onto the floor so it does not overshoot.
+                // Within one step, it snaps onto the floor so it does not overshoot.
                 rigidbody2D.transform.position = new Vector2(rigidbody2D.position.x, floorArray[currentFloor].position.y);
             }
         }
@@ -83,7 +82,7 @@ public class ElevatorMovement_archived : MonoBehaviour {
             {
                 rigidbody2D.transform.Translate(new Vector3(0, -elevatorSpeed, 0));
             }
-            else if (absoluteDistance < elevatorSpeed)
+            else if (absoluteDistance <= elevatorSpeed)
             {
                 rigidbody2D.transform.position = new Vector2(rigidbody2D.position.x, floorArray[currentFloor].position.y);
             }

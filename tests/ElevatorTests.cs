@@ -46,13 +46,27 @@ public class ElevatorTests : HostTest
     }
 
     [Fact]
+    public void AGapOfExactlyOneStepStillSnapsOntoTheFloor()
+    {
+        Lay(1);
+        Frames(1);
+        var elevator = GameObject.Find("Elevator").GetComponent<ElevatorMovement>();
+        elevator.elevatorSpeed = 0.5f;
+        elevator.pressButton(0, ElevatorMovement.directionEnum.up);
+        var archived = NewArchivedElevator();
+        archived.elevatorSpeed = 0.5f;
+        archived.pressButton(0, ElevatorMovement_archived.directionEnum.up);
+
+        Frames(10);
+        Assert.Equal(3f, elevator.transform.position.y);
+        Assert.Equal(3f, archived.transform.position.y);
+    }
+
+    [Fact]
     public void TheArchivedElevatorServesOneRequestEveryThreeSeconds()
     {
-        var car = new GameObject("Elevator");
-        car.AddComponent<Rigidbody2D>();
-        var elevator = car.AddComponent<ElevatorMovement_archived>();
-        elevator.floorArray = new[] { 6f, 3f, 0f }.Select(y => new GameObject("floor") { transform = { position = new Vector3(0, y, 0) } }.transform).ToArray();
-        elevator.currentFloor = 2;
+        var elevator = NewArchivedElevator();
+        var car = elevator.gameObject;
         elevator.pressButton(0, ElevatorMovement_archived.directionEnum.up);
         elevator.pressButton(1, ElevatorMovement_archived.directionEnum.up);
 
@@ -62,5 +76,15 @@ public class ElevatorTests : HostTest
         Frames(1);
         Assert.Equal(0, elevator.currentFloor);
         Assert.Empty(elevator.elevatorQueue);
+    }
+
+    static ElevatorMovement_archived NewArchivedElevator()
+    {
+        var car = new GameObject("Elevator");
+        car.AddComponent<Rigidbody2D>();
+        var elevator = car.AddComponent<ElevatorMovement_archived>();
+        elevator.floorArray = new[] { 6f, 3f, 0f }.Select(y => new GameObject("floor") { transform = { position = new Vector3(0, y, 0) } }.transform).ToArray();
+        elevator.currentFloor = 2;
+        return elevator;
     }
 }
