@@ -46,11 +46,9 @@ public abstract class GenericAmmo : MonoBehaviour {
 			// Rotating -up by savedAngle gives the launch direction; at 0 degrees it is straight
 			// down.
 			Vector2 currentDir = Quaternion.Euler(new Vector3(0,0,savedAngle)) * (-Vector2.up);
-			float yVal = currentDir.x * velocity;
-			// The names are swapped: yVal holds the X part and xVal the Y part, and the vector is
-			// built in the right order.
-			float xVal = currentDir.y * velocity;	
-			gameObject.rigidbody2D.AddForce(new Vector2(yVal,xVal));
+			float xVal = currentDir.x * velocity;
+			float yVal = currentDir.y * velocity;	
+			gameObject.rigidbody2D.AddForce(new Vector2(xVal,yVal));
 		}
 	}
 	
@@ -93,10 +91,10 @@ public abstract class GenericAmmo : MonoBehaviour {
 	/// </summary>
 	public void move(){
 		Vector2 currentDir = Quaternion.Euler(new Vector3(0,0,savedAngle)) * (-Vector2.up);
-		float yVal = currentDir.x * velocity;
-		float xVal = currentDir.y * velocity;	
+		float xVal = currentDir.x * velocity;
+		float yVal = currentDir.y * velocity;	
 		if(initialBurst==false){
-			rigidbody2D.transform.position = new Vector2(rigidbody2D.position.x + yVal, rigidbody2D.position.y + xVal);
+			rigidbody2D.transform.position = new Vector2(rigidbody2D.position.x + xVal, rigidbody2D.position.y + yVal);
 		}
 	}
 	
