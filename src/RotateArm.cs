@@ -20,15 +20,15 @@ public class RotateArm : MonoBehaviour
         var x = arm.transform.parent.position.x;
         var y = arm.transform.parent.position.y;
 
-        XboxController con1_script = transform.parent.GetComponent<XboxController>();
+        XboxController xb = transform.parent.GetComponent<XboxController>();
         // Flip off: stick right (1,0) gives 0+90 = 90 degrees and stick up gives 180. Flip negates
         // Y and the offset, so stick right gives -90. A released stick (0,0) gives Atan2 0, so the
         // arm sits at 90 or -90.
-        float angle = Mathf.Atan2(con1_script.rightVertical * (flip ? -1 : 1), con1_script.rightHorizontal) * Mathf.Rad2Deg + 90 * (flip ? -1 : 1);
+        float angle = Mathf.Atan2(xb.rightVertical * (flip ? -1 : 1), xb.rightHorizontal) * Mathf.Rad2Deg + 90 * (flip ? -1 : 1);
         arm.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
         // Zero X counts as right, so the sprite keeps scale 1.
-        if (con1_script.rightHorizontal < 0)
+        if (xb.rightHorizontal < 0)
         {
             playerSpriteObject.transform.localScale = new Vector3(-1, 1, 1);
         }
