@@ -5,7 +5,7 @@ public class BasicLauncher : GenericWeapon {
     public override void Fire(Transform launcher)
     {
 		// Each call spawns one copy of ammoType at the launcher's position and rotation.
-		GameObject bomb = Instantiate(ammoType, launcher.position, launcher.rotation) as GameObject;
+		Instantiate(ammoType, launcher.position, launcher.rotation);
     }
 
 }

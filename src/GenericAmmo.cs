@@ -104,7 +104,7 @@ public abstract class GenericAmmo : MonoBehaviour {
 	public void destroySelf(){
 		if(deathSpawn)
         {
-            GameObject particles = Instantiate(deathSpawn, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(deathSpawn, transform.position, Quaternion.identity);
         }
         Destroy(this.gameObject);
     }

@@ -25,8 +25,7 @@ public abstract class GenericWeapon : MonoBehaviour {
 	/// </summary>
 	public GameObject CreatePickup()
 	{
-		GameObject pickup = Instantiate(weaponPickup, transform.position, Quaternion.identity) as GameObject;
-		return pickup;
+		return Instantiate(weaponPickup, transform.position, Quaternion.identity) as GameObject;
 	}
 	
 	public void Die()

@@ -54,9 +54,7 @@ public class Player : MonoBehaviour {
 	
 	void Update () {
 		float horizontalSpeed = Mathf.Abs(rigidbody2D.velocity.x);
-        float verticalSpeed = Mathf.Abs(rigidbody2D.velocity.y);
         float speedx = 0;
-		float speedy = 0;
 		walking = false;
 		
 		

@@ -17,9 +17,6 @@ public class RotateArm : MonoBehaviour
 
     void Update()
     {
-        var x = arm.transform.parent.position.x;
-        var y = arm.transform.parent.position.y;
-
         XboxController xb = transform.parent.GetComponent<XboxController>();
         // Flip off: stick right (1,0) gives 0+90 = 90 degrees and stick up gives 180. Flip negates
         // Y and the offset, so stick right gives -90. A released stick (0,0) gives Atan2 0, so the
