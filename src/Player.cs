@@ -147,7 +147,7 @@ public class Player : MonoBehaviour {
         {
             // The delay lets the throw animation finish before the arm shows the empty sprite.
             yield return new WaitForSeconds(0.15f);
-            armSprite.sprite = this.spriteArray[0];
+            armSprite.sprite = this.spriteArray[(int)GenericWeapon.WeaponType.emptyWeapon];
 			
 			
         }

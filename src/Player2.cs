@@ -126,7 +126,7 @@ public class Player2 : MonoBehaviour
         }
         else
         {
-            armSprite.sprite = spriteArray[0];
+            armSprite.sprite = spriteArray[(int)GenericWeapon.WeaponType.emptyWeapon];
         }
     }
 }

@@ -121,7 +121,7 @@ public class Player_archived : MonoBehaviour
         }
         else
         {
-            armSprite.sprite = spriteArray[0];
+            armSprite.sprite = spriteArray[(int)GenericWeapon.WeaponType.emptyWeapon];
         }
     }
 }
