@@ -10,7 +10,7 @@ public class Menu : MonoBehaviour {
     public bool audioplayed;
     public AudioClip Banter;
     public GameObject Canvas;
-    public int i;
+    public int loadPending;
 
     // Use this for initialization
     void Start()
@@ -38,14 +38,14 @@ public class Menu : MonoBehaviour {
                 audioplayed = true;
                 // Flags that the scene change is pending, and the load waits for the banter clip
                 // to stop playing.
-                i = 1;
+                loadPending = 1;
             }
         }
 
 
         // Checked every frame after the clip starts; with no clip assigned, isPlaying goes false
         // at once and the load happens on the next frame.
-        if(i == 1 && audio.isPlaying == false)
+        if(loadPending == 1 && audio.isPlaying == false)
         {
             Application.LoadLevel("PlayerStaging"); 
         }
