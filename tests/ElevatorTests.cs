@@ -66,13 +66,12 @@ public class ElevatorTests : HostTest
     public void TheArchivedElevatorServesOneRequestEveryThreeSeconds()
     {
         var elevator = NewArchivedElevator();
-        var car = elevator.gameObject;
         elevator.pressButton(0, ElevatorMovement_archived.directionEnum.up);
         elevator.pressButton(1, ElevatorMovement_archived.directionEnum.up);
 
         Frames(180);
         Assert.Equal(1, elevator.currentFloor);
-        Assert.Equal(3f, car.transform.position.y);
+        Assert.Equal(3f, elevator.transform.position.y);
         Frames(1);
         Assert.Equal(0, elevator.currentFloor);
         Assert.Empty(elevator.elevatorQueue);
